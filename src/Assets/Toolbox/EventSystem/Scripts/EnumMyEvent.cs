@@ -1,0 +1,20 @@
+[System.Serializable]
+public enum EnumEvent
+{
+    COLLIDE_POLLEN,
+    DESTRUCT_POLLEN,
+    COLLIDE_GROUND,
+    AIR_BLAST,
+    NEW_CYCLE,
+    POLLINATION,
+    ATTRACT_PICK_UP,
+    DAY_NEXT_TIME,
+    PLAYER_ENTER_HIVE,
+    FINISH_DAY,
+    COLLIDE_NECTAR,
+    STOCK_NECTAR,
+    DESTROY_NECTAR,
+
+    BUY_UP_POLLEN,
+    BUY_UP_NECTAR
+}

@@ -1,0 +1,8 @@
+public enum OrderAction
+{
+    AWAKE,
+    START,
+    EXECUTE,
+    AFTER_EXECUTE,
+    END
+}

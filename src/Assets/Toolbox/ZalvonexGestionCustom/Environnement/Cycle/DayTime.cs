@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+    public enum DayTime
+    {
+        Day,
+        Evening,
+        Night
+
+    }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class AccelerationFxListener : MonoBehaviour {
+
+    public abstract void ApplyFx(float fxAmount);
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SimpleRotate : MonoBehaviour
+{
+    public Space space;
+    public Vector3 rotate = Vector3.zero;
+
+    void Update()
+    {
+        transform.Rotate(new Vector3(rotate.x, rotate.y, rotate.z) * Time.deltaTime, space);
+    }
+}

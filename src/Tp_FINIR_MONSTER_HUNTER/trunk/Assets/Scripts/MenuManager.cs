@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuManager : MonoBehaviour
+{
+	public void GoToDay()
+	{
+		GameManager.instance.GoNextDayTime ();
+	}
+}
