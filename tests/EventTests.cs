@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class EventTests : GameTest
+{
+    [Fact]
+    public void ActionsRunInOrderWithTheLauncherAndValues()
+    {
+        List<string> ran = new List<string>();
+        object launcher = new object();
+        Dictionary<string, object> values = new Dictionary<string, object> { { "Position", 3 } };
+        foreach (OrderAction order in new[] { OrderAction.END, OrderAction.EXECUTE, OrderAction.AWAKE, OrderAction.AFTER_EXECUTE, OrderAction.START })
+        {
+            MyEvent.AddAction(new MyAction(EnumEvent.POLLINATION, order, string.Empty, (ma, o, d) =>
+            {
+                Assert.Same(launcher, o);
+                Assert.Same(values, d);
+                ran.Add(ma.GetOrderAction().ToString());
+            }));
+        }
+        MyEvent.AddAction(new MyAction(EnumEvent.NEW_CYCLE, OrderAction.EXECUTE, string.Empty, (ma, o, d) => ran.Add("other event")));
+
+        MyEvent.LaunchEvent(EnumEvent.POLLINATION, launcher, values);
+        MyEvent.LaunchEvent(EnumEvent.FINISH_DAY, launcher, null);
+
+        Assert.Equal(new[] { "AWAKE", "START", "EXECUTE", "AFTER_EXECUTE", "END" }, ran);
+    }
+}
