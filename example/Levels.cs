@@ -185,6 +185,7 @@ public static class Levels
             b.size = new Vector3(4, 3, 4);
             b.isTrigger = true;
         });
+        Add<HiveTrigger>(hive);
         Add<SimpleRotate>(Make("HiveSign", hive.transform, 0, 4, 34), s => s.rotate = new Vector3(0, 90, 0));
         Add<LookAt>(Make("Signpost", scene, 2, 1, 2));
         GameObject managers = Make("GameManager", scene);

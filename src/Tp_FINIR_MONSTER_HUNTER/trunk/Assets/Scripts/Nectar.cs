@@ -37,6 +37,10 @@ public class Nectar : PickUp
 
 	public void OnStockNectar(MyAction ma, object o, Dictionary<string,object> d)
 	{
+		if (waitToBeAttract || this == null) 
+		{
+			return;
+		}
 		GameManager.instance.AddStockNectar (quantityNectar);
 		Destroy (gameObject);
 	}
