@@ -1,4 +1,5 @@
-// Stand-in for Unity, written for this project: plain physics. Bodies of mass 1 take forces and gravity;
+// Stand-in for Unity, written for this project: plain physics. Bodies of mass 1 take forces and gravity
+// (a kinematic one keeps no velocity);
 // colliders are spheres and axis-aligned boxes at their object's position; contacts push bodies out and
 // send OnCollisionEnter; triggers send OnTriggerEnter and OnTriggerExit. No layers, rotation or friction.
 using System.Collections.Generic;
@@ -119,6 +120,8 @@ namespace UnityEngine
                     b.velocity += (b.force + (b.useGravity ? gravity : Vector3.zero)) * dt;
                     b.transform.position += b.velocity * dt;
                 }
+                else
+                    b.velocity = Vector3.zero;
                 b.force = Vector3.zero;
             }
             List<Collider> colliders = Colliders();
