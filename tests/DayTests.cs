@@ -45,4 +45,62 @@ public class DayTests : GameTest
         Assert.Equal(0.1f, Levels.sun.intensity, 3);
         Assert.Equal(31, GameManager.instance.GetStockNectar());
     }
+
+    static Text Text(string name) => Object.FindObjectsOfType<Text>().FirstOrDefault(t => t.name == name);
+
+    [Fact]
+    public void TheHiveHudFadesInWithTheDaysFiguresAndTheNextDayStarts()
+    {
+        EndTheDay();
+        HUDHive hud = Levels.hiveHud;
+        RunUntil(entered + 3.5f);
+        Assert.True(hud.gameObject.activeSelf);
+        Assert.Equal(0f, hud.numberDay.color.a);
+        Assert.Equal(0f, hud.textAllNectar.color.a);
+        Run("click NextDay");
+        Assert.Equal("Cycle : 0", Text("CycleText").text);
+        RunUntil(entered + 3.76f);
+        Assert.InRange(hud.numberDay.color.a, 0.4f, 0.6f);
+        RunUntil(entered + 4.02f);
+        Assert.Equal(1f, hud.numberDay.color.a);
+        Assert.Equal("Day :1", hud.numberDay.text);
+        Assert.Equal("31", hud.textAllNectar.text);
+
+        Run("click NextDay");
+        float click = Time.time;
+        Assert.Equal("Cycle : 1", Text("CycleText").text);
+        Assert.Equal(0f, (Levels.bee.transform.position - new Vector3(0, 0.5f, 0)).magnitude, 3);
+        Assert.Equal("0/1", Text("FlowerP1Text").text);
+        Assert.Contains(Object.FindObjectsOfType<Pollen>(), p => p.transform.position.z == 7f);
+        RunUntil(click + 1f);
+        Assert.False(hud.gameObject.activeSelf);
+        RunUntil(click + 2.5f);
+        Assert.InRange(Levels.sun.intensity, 0.5f, 0.6f);
+        RunUntil(click + 6.4f);
+        Assert.Equal(1f, Levels.sun.intensity, 3);
+        Assert.True(Levels.bee.isKinematic);
+        RunUntil(click + 6.52f);
+        Assert.False(Levels.bee.isKinematic);
+        Assert.True((GameManager.instance.cameraPlayer.transform.position - Levels.bee.transform.TransformPoint(new Vector3(0, 1.5f, -5))).magnitude < 1f);
+
+        // The second evening reads its own figures; only the nectar carried that day is stocked.
+        Run("300 Vertical=1", "150 Trigger=1");
+        RunUntil(Time.time + 4.1f);
+        Assert.Equal("Day :2", hud.numberDay.text);
+        Assert.Equal("32", hud.textAllNectar.text);
+        Assert.Equal(1f, hud.numberDay.color.a);
+    }
+
+    [Fact]
+    public void ARegionBloomsOnTheDayAfterAllItsAreasArePollinated()
+    {
+        Play(1, "400 Vertical=1", "150 Vertical=1", "30", "1 Bomb", "50", "1 Bomb", "50", "100 Vertical=1", "1 Bomb", "50");
+        Assert.Equal("Wait one Day", Text("AreaBText").text);
+        Assert.NotNull(Text("BareSoilText"));
+        Run("150 Trigger=1", "200", "click NextDay", "1");
+        Assert.Equal("Flowers bloom", Text("BloomText").text);
+        Assert.Null(Text("BareSoilText"));
+        Transform view = Object.FindObjectsOfType<Transform>().First(t => t.name == "RegionView");
+        Assert.Equal(0f, (GameManager.instance.cameraPlayer.transform.position - view.position).magnitude, 3);
+    }
 }

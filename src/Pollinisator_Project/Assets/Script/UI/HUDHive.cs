@@ -45,8 +45,8 @@ public class HUDHive : MonoBehaviour
         MyAction actionBuyPollen = new MyAction(EnumEvent.BUY_UP_POLLEN, OrderAction.EXECUTE, string.Empty, OnBuy);
         MyEvent.AddAction(actionBuyPollen);
 
-        gameObject.SetActive(false);
         listGraphic = GetComponentsInChildren<Graphic>();
+        gameObject.SetActive(false);
         ChangeFade(0);
         buttonChangeState.interactable = false;
     }
@@ -111,6 +111,7 @@ public class HUDHive : MonoBehaviour
         if (isAppear)
         {
             gameObject.SetActive(true);
+            ApplyText();
             float offsetFade = (float)d["OffsetFadeScreen"];
             startFade = Time.time + offsetFade;
         }
