@@ -204,8 +204,8 @@ public static class Levels
             s.addByLevelPollen = 1;
             s.levelMaxNectar = 4;
             s.addByLevelNectar = 1;
-            s.listPricePollen = new[] { 5, 10, 15, 20 };
-            s.listPriceNectar = new[] { 5, 10, 15, 20 };
+            s.listPricePollen = new[] { 3, 4, 5, 6 };
+            s.listPriceNectar = new[] { 3, 4, 5, 6 };
         });
         MenuManager menu = Add<MenuManager>(managers);
 

@@ -103,4 +103,35 @@ public class DayTests : GameTest
         Transform view = Object.FindObjectsOfType<Transform>().First(t => t.name == "RegionView");
         Assert.Equal(0f, (GameManager.instance.cameraPlayer.transform.position - view.position).magnitude, 3);
     }
+
+    [Fact]
+    public void TheShopSpendsTheStockOnBiggerLoadsUpToTheTopLevel()
+    {
+        EndTheDay();
+        RunUntil(entered + 4.1f);
+        HUDHive hud = Levels.hiveHud;
+        Inventory pollen = Levels.player._inventoryPollen, nectar = Levels.player._inventoryNectar;
+        GameManager.instance.RemoveStockNectar(29);
+        Run("click BuyPollen");
+        Assert.Equal(3, pollen.GetMaxNumberElement());
+        Assert.Equal(2, GameManager.instance.GetStockNectar());
+        GameManager.instance.AddStockNectar(29);
+
+        Run("click BuyNectar", "click BuyNectar", "click BuyNectar");
+        Assert.Equal(4, nectar.GetMaxNumberElement());
+        Assert.Equal("19", hud.textAllNectar.text);
+        Assert.Equal(" - 6", hud.textCostNectar.text);
+        Assert.Equal(new[] { true, true, true, false }, hud.listImageLevelNectar.Select(i => i.gameObject.activeSelf));
+        Run("click BuyNectar");
+        Assert.Equal(19, GameManager.instance.GetStockNectar());
+
+        Run("click BuyPollen", "click BuyPollen");
+        Assert.Equal(5, pollen.GetMaxNumberElement());
+        Assert.Equal("12", hud.textAllNectar.text);
+        Assert.Equal(" - 5", hud.textCostPollen.text);
+        Run("click BuyPollen", "click BuyPollen");
+        Assert.Equal(6, pollen.GetMaxNumberElement());
+        Assert.Equal("7", hud.textAllNectar.text);
+        Assert.Equal(new[] { true, true, true, false }, hud.listImageLevelPollen.Select(i => i.gameObject.activeSelf));
+    }
 }

@@ -38,7 +38,7 @@ public class ShopManager : MonoBehaviour
 
 	public void BuyNectar()
 	{
-		if (currentLevelNectar < levelMaxNectar && GameManager.instance.GetStockNectar () >= listPriceNectar[currentLevelNectar]) 
+		if (currentLevelNectar + 1 < levelMaxNectar && GameManager.instance.GetStockNectar () >= listPriceNectar[currentLevelNectar]) 
 		{
 			GameManager.instance.RemoveStockNectar (listPriceNectar[currentLevelNectar]);
 			currentLevelNectar++;
