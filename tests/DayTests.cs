@@ -134,4 +134,21 @@ public class DayTests : GameTest
         Assert.Equal("7", hud.textAllNectar.text);
         Assert.Equal(new[] { true, true, true, false }, hud.listImageLevelPollen.Select(i => i.gameObject.activeSelf));
     }
+
+    [Fact]
+    public void TheTimeOfDayTextFollowsTheLightOverTwoDays()
+    {
+        EndTheDay();
+        for (int day = 1; day <= 2; day++)
+        {
+            RunUntil(Time.time + 4.1f);
+            Assert.Equal("Night", Text("DayTimeText").text);
+            Assert.Equal(0.1f, Levels.sun.intensity, 3);
+            Run("click NextDay");
+            RunUntil(Time.time + 5f);
+            Assert.Equal("Day", Text("DayTimeText").text);
+            Assert.Equal(1f, Levels.sun.intensity, 3);
+            Run("100", "300 Vertical=1", "150 Trigger=1");
+        }
+    }
 }

@@ -49,7 +49,9 @@ public class GameManager : MonoBehaviour
 
 		MyEvent.LaunchEvent (EnumEvent.FINISH_DAY, this, d);
 
-		_dayTime = DayTime.Day;
+		_dayTime = DayTime.Night;
+		d.Add ("DayTime", _dayTime);
+		MyEvent.LaunchEvent (EnumEvent.DAY_NEXT_TIME, this, d);
 	}
 		
 	void IncrementDayTime()
@@ -75,12 +77,14 @@ public class GameManager : MonoBehaviour
 
 		Dictionary<string,object> d = new Dictionary<string,object> ();
 
-		manageDayTimeView.SetDayTime (DayTime.Day, TIME_ANIMATION_DAY);
+		manageDayTimeView.SetDayTime (_dayTime, TIME_ANIMATION_DAY);
 
 		d.Add ("TimeFadeScreen", TIME_FADE_SCREEN_HIVE);
 		d.Add ("NumberNewCycle", numberCycle);
+		d.Add ("DayTime", _dayTime);
 
 		MyEvent.LaunchEvent (EnumEvent.NEW_CYCLE, this, d);
+		MyEvent.LaunchEvent (EnumEvent.DAY_NEXT_TIME, this, d);
 
 		if (RegionPollination.lastRegionPollination != null && RegionPollination.lastRegionPollination.posiCamera != null) 
 		{
