@@ -28,7 +28,7 @@ public class SplashScreen : MonoBehaviour
 	{
 		time += Time.deltaTime;
 
-		if (!wantEscape) 
+		if (canEscape && !wantEscape) 
 		{
 			if (Input.anyKey) 
 			{
@@ -73,6 +73,7 @@ public class SplashScreen : MonoBehaviour
 			if (Input.GetKey (item)) 
 			{
 				wantEscape = true;
+				timeDisplay = time + timeAlpha;
 				return;
 			}
 		}
