@@ -3,6 +3,13 @@ using Xunit;
 
 public class FadeTests : GameTest
 {
+    // An empty level: time is driven by the stand-in's frames.
+    public FadeTests()
+    {
+        Application.levels = new System.Collections.Generic.List<System.Action> { () => { } };
+        Application.Run(0);
+    }
+
     static void Frames(int n)
     {
         for (int i = 0; i < n; i++)
@@ -14,8 +21,6 @@ public class FadeTests : GameTest
     [Fact]
     public void AutomaticFadeRisesHoldsAndFalls()
     {
-        Application.levels = new System.Collections.Generic.List<System.Action> { () => { } };
-        Application.Run(0);
         Fade fade = new Fade(1f, 2f, 1f, true, 0f);
         Fade stays = new Fade(1f, 2f, 1f, false, 0f);
 
@@ -38,8 +43,6 @@ public class FadeTests : GameTest
     [Fact]
     public void ManualFadeFollowsSetState()
     {
-        Application.levels = new System.Collections.Generic.List<System.Action> { () => { } };
-        Application.Run(0);
         Fade fade = new Fade();
         Assert.Equal(Fade.StateFade.Wait, fade.GetStateFade());
 
