@@ -119,18 +119,10 @@ namespace UnityEngine
                     due.target.Call(due.method);
             }
             Each("LateUpdate");
-            foreach (Object o in toDestroy.ToList())
+            foreach (GameObject go in toDestroy.OfType<GameObject>().ToList())
             {
-                if (o is GameObject go)
-                {
-                    go.transform.parent?.children.Remove(go.transform);
-                    go.MarkDestroyed();
-                }
-                else if (o is Component c)
-                {
-                    c.destroyed = true;
-                    c.gameObject.components.Remove(c);
-                }
+                go.transform.parent?.children.Remove(go.transform);
+                go.MarkDestroyed();
             }
             toDestroy.Clear();
             Input.EndFrame();
