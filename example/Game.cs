@@ -81,11 +81,11 @@ public static class Game
     static void Menu(string objectName, string item)
     {
         GameObject go = UnityEngine.Object.FindObjectsOfType<GameObject>().First(o => o.name == objectName);
+        string[] args = item.Split(' ').Skip(1).ToArray();
         foreach (MonoBehaviour component in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(c => c.gameObject == go))
         {
             foreach (MethodInfo method in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                string[] args = item.Split(' ').Skip(1).ToArray();
                 bool named = method.GetCustomAttribute<ContextMenu>()?.menuItem == item;
                 if (named || (method.IsPublic && method.Name == item.Split(' ')[0] && method.GetParameters().Length == args.Length && args.Length > 0))
                 {
