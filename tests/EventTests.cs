@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 public class EventTests : GameTest
@@ -24,5 +25,17 @@ public class EventTests : GameTest
         MyEvent.LaunchEvent(EnumEvent.FINISH_DAY, launcher, null);
 
         Assert.Equal(new[] { "AWAKE", "START", "EXECUTE", "AFTER_EXECUTE", "END" }, ran);
+    }
+
+    // After the level is loaded again, the old scene's components are destroyed and no longer answer: the next day starts.
+    [Fact]
+    public void ActionsOfDestroyedComponentsNoLongerRun()
+    {
+        Play(1, "1");
+        Application.LoadLevel(1);
+        Run("1");
+        GameManager.instance.FinishDay();
+        string screen = Run("150", "click NextDay", "1");
+        Assert.Contains("CycleText: Cycle : 1", screen);
     }
 }

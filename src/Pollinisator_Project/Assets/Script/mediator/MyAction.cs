@@ -68,4 +68,12 @@ public class MyAction
     {
         return this.id;
     }
+
+    /// <summary>
+    /// Vrai si la méthode de l'action appartient à un objet détruit
+    /// </summary>
+    public bool IsDestroyed()
+    {
+        return executeAction.Target is Object && (Object)executeAction.Target == null;
+    }
 }

@@ -59,6 +59,7 @@ public class MyEvent
     /// <param name="param">les paramètres à envoyer aux actions</param>
     private static void LaunchOrderAction(EnumEvent nameEvent, OrderAction orderAction, object obj, Dictionary<string, object> param)
     {
+        dictAction[nameEvent][orderAction].RemoveAll(action => action.IsDestroyed());
         foreach (MyAction action in dictAction[nameEvent][orderAction])
             action.Action(obj, param);
     }

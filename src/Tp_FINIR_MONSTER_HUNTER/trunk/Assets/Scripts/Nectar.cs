@@ -37,7 +37,7 @@ public class Nectar : PickUp
 
 	public void OnStockNectar(MyAction ma, object o, Dictionary<string,object> d)
 	{
-		if (waitToBeAttract || this == null) 
+		if (waitToBeAttract) 
 		{
 			return;
 		}
