@@ -53,7 +53,7 @@ public class Inventory : MonoBehaviour
 
 	public void UpQuantity()
 	{
-		_quantityStart = Mathf.Clamp (_quantityStart = _quantityStart + 1, 0, _pickups.Length);
+		_quantityStart = Mathf.Clamp (_quantityStart + 1, 0, _pickups.Length);
 	}
 
 	public void Empty()
