@@ -8,12 +8,12 @@ public class Walk : PhysicController {
 
     public override void ApplyInputs(float h, float v, float t,float vh=0, float vv=0)
     {
-        Vector3 axeX = Vector3.up;
+        Vector3 axeY = Vector3.up;
         float minSpeed = 0.1f;
         
         Vector3 flat = new Vector3(h, 0, v);
         Vector3 flatWorld = Camera.main.transform.TransformDirection(flat);
-        Vector3 flatDirection = flatWorld - axeX * Vector3.Dot(axeX, flatWorld);
+        Vector3 flatDirection = flatWorld - axeY * Vector3.Dot(axeY, flatWorld);
 
         float dot = Vector3.Dot(_rigidbody.transform.forward,flatDirection.normalized);
         
@@ -30,7 +30,7 @@ public class Walk : PhysicController {
             _velocity =  _rigidbody.transform.forward * Mathf.Clamp01(dot) * flatWorld.magnitude * _acceleration*toZero;
             _rigidbody.transform.rotation = Quaternion.RotateTowards(
                 _rigidbody.transform.rotation, 
-                Quaternion.LookRotation(flatDirection, axeX),
+                Quaternion.LookRotation(flatDirection, axeY),
                 (1 - Mathf.Clamp01(dot)) * _rotationSpeed);
         }
 	}
