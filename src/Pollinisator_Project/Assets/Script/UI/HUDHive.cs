@@ -134,14 +134,14 @@ public class HUDHive : MonoBehaviour
     private void ApplyLevel()
     {
         int pollen = ShopManager.instance.GetLevelPollen();
-        int Nectar = ShopManager.instance.GetLevelNectar();
+        int nectar = ShopManager.instance.GetLevelNectar();
 
         int i = 0;
         for (i = 0; i < pollen && i < listImageLevelPollen.Length; i++)
         {
             listImageLevelPollen[i].gameObject.SetActive(true);
         }
-        for (i = 0; i < Nectar && i < listImageLevelNectar.Length; i++)
+        for (i = 0; i < nectar && i < listImageLevelNectar.Length; i++)
         {
             listImageLevelNectar[i].gameObject.SetActive(true);
         }
