@@ -7,6 +7,6 @@ public class SimpleRotate : MonoBehaviour
 
     void Update()
     {
-        transform.Rotate(new Vector3(rotate.x, rotate.y, rotate.z) * Time.deltaTime, space);
+        transform.Rotate(rotate * Time.deltaTime, space);
     }
 }
