@@ -95,8 +95,7 @@ public class Fade
 		}
 	}
 
-	private 
-	float AutomaticGetPourcentage(float time)
+	private float AutomaticGetPourcentage(float time)
 	{
 		CheckState (time);
 		if (state != StateFade.Finish) 
