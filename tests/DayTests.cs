@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 6 to 10: the end of the day in the hive, its HUD and shop, the next day and the time of day.
+// The end of the day in the hive, its HUD and shop, the next day and the time of day.
 public class DayTests : GameTest
 {
     float entered = -1f;

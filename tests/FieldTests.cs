@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 2 to 5 through the pad: walk, fly, gather and pollinate.
+// Through the pad: walk, fly, gather and pollinate.
 public class FieldTests : GameTest
 {
     static Vector3 Bee => Levels.bee.transform.position;

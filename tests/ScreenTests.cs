@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-// Jobs 11 to 15 through the pad and the menus: tutorial, speed effects, sky, facing, editor menus.
+// Through the pad and the menus: tutorial, speed effects, sky, facing, editor menus.
 public class ScreenTests : GameTest
 {
     static T Find<T>(string name) where T : Component => Object.FindObjectsOfType<T>().First(c => c.name == name);

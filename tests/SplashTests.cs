@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: the splash fades in, holds, fades out and loads level 1; Space or Escape skips it.
+// The splash fades in, holds, fades out and loads level 1; Space or Escape skips it.
 public class SplashTests : GameTest
 {
     [Fact]
